@@ -1,0 +1,125 @@
+/*
+ * Serves user data for logging, ranking, profiles, list settings and role lookups. Most calls go
+ * through the User data object held in userDal. The exceptions are GetUserInfo, which builds its
+ * own User; GetUserRole, which uses a FileOpr object; and the static GetUserAccountById, which
+ * uses User's static lookup and so needs no instance.
+ */
+using System;
+using System.Data;
+
+using Webdisk.Model;
+using Webdisk.DAL;
+
+namespace BLL
+{
+    /// <summary>
+    /// User用户信息管理相关处理
+    /// </summary>
+    public class UserBLL
+    {
+        private User userDal = new User();
+
+        /// <summary>
+        /// 记录日志
+        /// </summary>
+        /// <param name="action"></param>
+        /// <param name="actionContent"></param>
+        /// <returns></returns>
+        public bool WriteLog(string action, string actionContent, string username)
+        {
+            // The result becomes true once the data-layer WriteLog returns; if that call throws,
+            // the exception reaches the caller and nothing is returned.
+            bool result = false;
+            userDal.WriteLog(action, actionContent, username);
+            result = true;
+            return result;
+        }
+
+        /// <summary>
+        /// 用户统计表
+        /// </summary>
+        /// <param name="pagesize"></param>
+        /// <param name="pagenum"></param>
+        /// <param name="showColumns"></param>
+        /// <param name="where"></param>
+        /// <returns></returns>
+        public DataSet getUserRank(int pagesize, int pagenum, string showColumns, string where, out int recordCount)
+        {
+            return userDal.getUserRank(pagesize, pagenum, showColumns, where, out recordCount);
+        }
+        /// <summary>
+        /// 查询登录用户信息
+        /// </summary>
+        /// <param name="username"></param>
+        /// <returns></returns>
+        public reg loadUser(string username)
+        {
+            reg user = new reg();
+            user = userDal.GetUserInfo(username);
+            return user;
+        }
+        public int GetUserListCount(string userName)
+        {
+            // Defaults to 10 when the stored setting is null or empty; otherwise the text is
+            // parsed, so "25" gives 25 and non-numeric text throws FormatException.
+            int listCount = 10;
+            string userCount = userDal.Getlistcount(userName);
+            if (!String.IsNullOrEmpty(userCount))
+            {
+                listCount = Int32.Parse(userCount);
+            }
+            return listCount;
+        }
+        public DataRow GetUserShow(string userName)
+        {
+            DataRow _ds = null;
+            _ds = userDal.GetUserShow(userName);
+            return _ds;
+        }
+
+        /// <summary>
+        /// 根据用户ID返回用户姓名
+        /// </summary>
+        /// <param name="uid">用户ID</param>
+        /// <returns></returns>
+        public static string GetUserAccountById(string uid)
+        {
+            // Any exception, whether from parsing or from the lookup, makes the method return the
+            // input unchanged; for example, "abc" fails to parse and "abc" comes back.
+            try
+            {
+                return User.GetUserAccount(Int32.Parse(uid));
+            }
+            catch (Exception)
+            {
+                return uid;
+            }
+        }
+
+        /// <summary>
+        /// 根据用户名返回用户信息
+        /// </summary>
+        /// <param name="userName">用户名</param>
+        /// <returns></returns>
+        public reg GetUserInfo(string userName)
+        {
+            reg user = null;
+            // This local User shadows the userDal field, so this call does not go through the
+            // shared instance.
+            User userDal = new User();
+            user = userDal.GetUserInfo(userName);
+            return user;
+        }
+        /// <summary>
+        /// 返回指定用户的角色权限
+        /// </summary>
+        /// <param name="username">用户名</param>
+        /// <returns></returns>
+        public string GetUserRole(string username) {
+            FileOpr userDal = new FileOpr();
+            return userDal.GetUserRole(username);
+        }
+
+
+    }
+}
