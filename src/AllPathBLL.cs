@@ -1048,7 +1048,7 @@ namespace BLL
                 {
                     if (Other.GetPath(username + ds.Tables[0].Rows[i]["Postion"].ToString() + ds.Tables[0].Rows[i]["DirName"].ToString()).StartsWith(Other.GetUserPath(username)))
                     {
-                        userDal.ExeSql("delete from AllPath where username='" + SqlText(username) + "' and ((Postion='" + SqlText(ds.Tables[0].Rows[i]["Postion"].ToString()) + "' and DirName='" + SqlText(ds.Tables[0].Rows[i]["DirName"].ToString()) + "') or (Postion like '" + SqlText(ds.Tables[0].Rows[i]["Postion"].ToString()) + SqlText(ds.Tables[0].Rows[i]["DirName"].ToString()) + "%'))");
+                        userDal.ExeSql("delete from AllPath where username='" + SqlText(username) + "' and ((Postion='" + SqlText(ds.Tables[0].Rows[i]["Postion"].ToString()) + "' and DirName='" + SqlText(ds.Tables[0].Rows[i]["DirName"].ToString()) + "') or (Postion like '" + SqlText(ds.Tables[0].Rows[i]["Postion"].ToString()) + SqlText(ds.Tables[0].Rows[i]["DirName"].ToString()) + "/%'))");
                         try
                         {
                             Directory.Delete(Other.GetPath(username + ds.Tables[0].Rows[i]["Postion"].ToString() + ds.Tables[0].Rows[i]["DirName"].ToString()), true);
