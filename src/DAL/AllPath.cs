@@ -202,7 +202,7 @@ namespace Webdisk.DAL
         /// </summary>
         public DataTable GetUserDir(string userName)
         {
-            return DbHelper.GetTable("select count(*) as filecount, coalesce(sum(filesize),0) as filesize from AllPath " +
+            return DbHelper.GetTable("select count(*) as filecount, coalesce(sum(filesize),0)::bigint as filesize from AllPath " +
                 "where username=@user and filename is not null", DbHelper.P("user", userName));
         }
 
@@ -263,7 +263,7 @@ namespace Webdisk.DAL
         /// </summary>
         public DataTable GetAllpathPageingSpace(string strWhere, int PageIndex, int PageSize, string PageSort, out int RecordCount)
         {
-            return DbHelper.GetPage("*", "(select username, count(*) as filecount, coalesce(sum(filesize),0) as filesize from AllPath " +
+            return DbHelper.GetPage("*", "(select username, count(*) as filecount, coalesce(sum(filesize),0)::bigint as filesize from AllPath " +
                 "where Share=1 and filename is not null and (" + strWhere + ") group by username) t", null, PageSort, PageIndex, PageSize, out RecordCount);
         }
 
@@ -457,9 +457,7 @@ namespace Webdisk.DAL
         /// </summary>
         public DataSet GetDataSetRelevanceFilePage(int page, int rows, string ID, string sort, out int totalCounts)
         {
-            DataSet ds = new DataSet();
-            ds.Tables.Add(DbHelper.GetPage(RelevanceFields, RelevanceTable, "r.fileid::text=@id", sort, page, rows, out totalCounts, DbHelper.P("id", ID)));
-            return ds;
+            return DbHelper.GetPage(RelevanceFields, RelevanceTable, "r.fileid::text=@id", sort, page, rows, out totalCounts, DbHelper.P("id", ID)).DataSet;
         }
 
         /// <summary>

@@ -24,9 +24,7 @@ namespace Webdisk.DAL
         /// </summary>
         public DataSet getUserRank(int pagesize, int pagenum, string showColumns, string where, out int recordCount)
         {
-            DataSet ds = new DataSet();
-            ds.Tables.Add(DbHelper.GetPage(showColumns, "Reg", where, "usespace desc, id", pagenum, pagesize, out recordCount));
-            return ds;
+            return DbHelper.GetPage(showColumns, "Reg", where, "usespace desc, id", pagenum, pagesize, out recordCount).DataSet;
         }
 
         /// <summary>
