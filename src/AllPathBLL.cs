@@ -172,7 +172,7 @@ namespace BLL
             if (strAccountType.Length > 0)
             {
                 strSqlWhere += " and ((exists(select r.uusername from Reg r where role in(" + strAccountType + ") and " +
-                    "r.uusername=username) and (mark='0' or mark='' or mark=null)) or mark=1)";
+                    "r.uusername=username) and (mark='0' or mark='' or mark is null)) or mark=1)";
             }
             else
             {
@@ -225,6 +225,7 @@ namespace BLL
         /// <param name="dataSource"></param>
         public DataTable TransData(List<string> paras, DataTable dataSource, bool showFilename)
         {
+            paras = new List<string>(paras);
             DataTable dt = dataSource.Clone();
             dt.Columns["jcvar"].DataType = typeof(object);
             if (dt.Columns.Contains("filesize"))
@@ -566,17 +567,17 @@ namespace BLL
         public DataTable UpdateFileRole(string userName, DataTable dataSource)
         {
             //共享
-            string share4company = "0";
-            string share4dept = "0";
-            string share4dept2 = "0";
-            string share4dept3 = "0";
-            string share4dept4 = "0";
-            string share4dept5 = "0";
-            string share4workgroup = "0";
-            string share4workgroup2 = "0";
-            string share4workgroup3 = "0";
-            string share4workgroup4 = "0";
-            string share4workgroup5 = "0";
+            string share4company = ",0,";
+            string share4dept = ",0,";
+            string share4dept2 = ",0,";
+            string share4dept3 = ",0,";
+            string share4dept4 = ",0,";
+            string share4dept5 = ",0,";
+            string share4workgroup = ",0,";
+            string share4workgroup2 = ",0,";
+            string share4workgroup3 = ",0,";
+            string share4workgroup4 = ",0,";
+            string share4workgroup5 = ",0,";
             string userName2 = userName;//原始用户
             //编辑，删除时隐藏
             DataTable dt = dataSource.Clone();
@@ -987,7 +988,7 @@ namespace BLL
                     string spath3 = "";
                     spath3 = dt.Rows[0]["postion"].ToString() + dt.Rows[0]["dirname"].ToString() + dt.Rows[0]["filename"].ToString();
                     User userDal = new User();
-                    if (spath3.IndexOf(".") > 0)
+                    if (dt.Rows[0]["dirname"].ToString() == "")
                     {
                         userDal.ExeSql(string.Format("delete from AllPath where username='{0}' and Postion+FileName='{1}'"
                             , SqlText(username), SqlText(spath3)));
@@ -1114,7 +1115,7 @@ namespace BLL
         public int CancelShareDirection(string ids, bool overShare)
         {
             //返回值
-            int dataCount = 1;
+            int dataCount = 0;
             //取消共享
             foreach (string userfile in ids.Split(','))
             {

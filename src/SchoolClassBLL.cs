@@ -24,9 +24,9 @@ namespace BLL
         public DataTable getAllClass(string schoolId)
         {
             DataTable dt = null;
-            // Only the empty string selects all schools; a null or non-numeric ID reaches
-            // Int32.Parse and throws, while "12" gives GetAllBm(12).
-            if (schoolId !="")
+            // A null or empty ID selects all schools; a non-numeric ID reaches Int32.Parse and
+            // throws, while "12" gives GetAllBm(12).
+            if (!string.IsNullOrEmpty(schoolId))
                 dt = companyDal.GetAllBm(Int32.Parse(schoolId));
             else
                 dt = companyDal.GetAllBm();

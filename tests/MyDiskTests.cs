@@ -94,6 +94,14 @@ namespace Webdisk.Tests
             Assert.False(Directory.Exists(Disk(user, "docs")));
             Assert.Equal("b.txt", bll.GetAllPathDataTable(where).Rows[0]["filename"]);
             Assert.True(System.IO.File.Exists(Disk(user, "b.txt")));
+            int dotted = Add("AllPath", new { username = user, postion = "/", dirname = "v1.2", isdel = 1 });
+            int bare = Add("AllPath", new { username = user, postion = "/", filename = "README", isdel = 1 });
+            Directory.CreateDirectory(Disk(user, "v1.2"));
+            System.IO.File.WriteAllText(Disk(user, "README"), "r");
+            bll.DelTrach(user, dotted + "," + bare);
+            Assert.False(Directory.Exists(Disk(user, "v1.2")));
+            Assert.False(System.IO.File.Exists(Disk(user, "README")));
+            Assert.Single(bll.GetAllPathDataTable(where).Rows);
             bll.EnableTrach(false, user);
             Assert.False(bll.GetUserTrash(user));
         }
@@ -138,9 +146,10 @@ namespace Webdisk.Tests
             Add("AllPath", new { username = owner, postion = "/", filename = "3.txt", share3user = ",x," + user + "," });
             Add("AllPath", new { username = owner, postion = "/", filename = "4.txt", share4dept = ",5,7," });
             Add("AllPath", new { username = owner, postion = "/", filename = "5.txt", share1dept = ",8,", share1user = ",x," });
+            Add("AllPath", new { username = owner, postion = "/", filename = "6.txt", share1dept = ",7,", share4workgroup = ",10," });
             int total;
             DataTable dt = bll.GetAllPathDataTable(user, 1, 10, "username='" + owner + "'", "filename", out total);
-            Assert.Equal(new[] { "1", "2", "3", "4", "4" }, new[] { 0, 1, 2, 3, 4 }.Select(i => dt.Rows[i]["role"].ToString()));
+            Assert.Equal(new[] { "1", "2", "3", "4", "4", "1" }, new[] { 0, 1, 2, 3, 4, 5 }.Select(i => dt.Rows[i]["role"].ToString()));
         }
 
         [Fact]

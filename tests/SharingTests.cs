@@ -2,6 +2,7 @@ using System.Collections;
 using System.Data;
 using System.Linq;
 using BLL;
+using Webdisk.DBUtility;
 using Xunit;
 using static Webdisk.Tests.TestDb;
 
@@ -90,9 +91,11 @@ namespace Webdisk.Tests
             Add("Reg", new { uusername = user });
             foreach (string name in new[] { reviewer, user })
                 Add("AllPath", new { username = name, postion = "/", filename = "x.doc", share = 1 });
+            int unmarked = Add("AllPath", new { username = reviewer, postion = "/", filename = "y.doc", share = 1 });
+            DbHelper.ExecuteSql("update AllPath set mark=null where id=@id", DbHelper.P("id", unmarked));
             int total;
             DataTable dt = bll.getShareFile(1, 10, "AllPath.*", "", " and username in ('" + reviewer + "','" + user + "')", "", "AllPath.id", out total);
-            Assert.Equal(reviewer, dt.Rows.Cast<DataRow>().Single()["username"]);
+            Assert.Equal(new object[] { reviewer, reviewer }, dt.Rows.Cast<DataRow>().Select(r => r["username"]));
         }
 
         [Fact]

@@ -91,6 +91,7 @@ namespace Webdisk.Tests
             SchoolClassBLL classes = new SchoolClassBLL();
             Assert.Equal("Class 1", classes.getAllClass(school.ToString()).Rows.Cast<DataRow>().Single()["name"]);
             Assert.True(classes.getAllClass("").Rows.Count >= 2);
+            Assert.Equal(classes.getAllClass("").Rows.Count, classes.getAllClass(null).Rows.Count);
         }
 
         [Fact]
