@@ -162,7 +162,7 @@ namespace BLL
         public DataTable getShareFile(int page, int rows, string field, string kind, string strWhere2, string strCmd,
             string sort, out int recordCount)
         {
-            DataTable dt = new DataTable();
+            DataTable dt;
 
             //重新修改了资源的共享规则，如果是机构管理员，只能看到没有设置权限的
             string strAccountType = string.Empty;
@@ -211,8 +211,7 @@ namespace BLL
         public DataTable getZYFile(int page, int rows, string field, string where,
             string sort, out int recordCount)
         {
-            DataTable dt = new DataTable();
-            dt = dal.GetAllPathDataSet(page, rows, field, "allpath",
+            DataTable dt = dal.GetAllPathDataSet(page, rows, field, "allpath",
                 where, sort, out recordCount);
             dt = TransData(paras, dt, true);
 
@@ -251,8 +250,6 @@ namespace BLL
                 //添加行
                 dt.Rows.Add(dataSource.Rows[i].ItemArray);
 
-                string strTemp = "";
-
                 if (showFilename && dt.Columns.Contains("filename") && dt.Columns.Contains("id") && dt.Columns.Contains("note") && !string.IsNullOrEmpty(dataSource.Rows[i]["filename"].ToString()))
                 {
                     dt.Rows[i]["filename"] = ShowFileName(dataSource.Rows[i]["filename"].ToString(), dataSource.Rows[i]["id"].ToString(), dataSource.Rows[i]["note"].ToString());
@@ -261,8 +258,7 @@ namespace BLL
                 {
                     if (dt.Columns.Contains(para) && !string.IsNullOrEmpty(dataSource.Rows[i][para].ToString()))
                     {
-                        strTemp = showkind(dataSource.Rows[i][para].ToString());
-                        dt.Rows[i][para] = strTemp;
+                        dt.Rows[i][para] = showkind(dataSource.Rows[i][para].ToString());
                     }
                 }
                 if (dt.Columns.Contains("zykind") && !string.IsNullOrEmpty(dataSource.Rows[i]["zykind"].ToString()))
@@ -457,7 +453,6 @@ namespace BLL
         {
             string configUserPath = "";
             string fileUrl = string.Empty;
-            AllPath dal = new AllPath();
             //获取用户目录
             DataTable userTemppath = dal.GetUserTempPath(userName);
             //断言：非空
@@ -494,7 +489,6 @@ namespace BLL
         {
             string configUserPath = "";
             string fileUrl = string.Empty;
-            AllPath dal = new AllPath();
             //获取用户目录
             DataTable userTemppath = dal.GetUserTempPath(userName);
             //断言：非空
@@ -791,20 +785,19 @@ namespace BLL
         {
             if (FileSize != 1111111111)
             {
-                long num = System.Convert.ToInt64(FileSize);
-                if (num > 1024L * 1024 * 1024)
+                if (FileSize > 1024L * 1024 * 1024)
                 {
-                    return Math.Round(num / (1.0 * 1024 * 1024 * 1024), 2) + " GB";
+                    return Math.Round(FileSize / (1.0 * 1024 * 1024 * 1024), 2) + " GB";
                 }
-                if (num > 1024 * 1024)
+                if (FileSize > 1024 * 1024)
                 {
-                    return Math.Round(num / (1.0 * 1024 * 1024), 2) + " MB";
+                    return Math.Round(FileSize / (1.0 * 1024 * 1024), 2) + " MB";
                 }
-                if (num > 1024)
+                if (FileSize > 1024)
                 {
-                    return Math.Round(num / (1.0 * 1024), 2) + " KB";
+                    return Math.Round(FileSize / (1.0 * 1024), 2) + " KB";
                 }
-                return num + " Byte";
+                return FileSize + " Byte";
             }
             return "";
         }
@@ -961,10 +954,8 @@ namespace BLL
         public DataTable GetUserShare(int page, int pageSize, string fieds,
             string tableName, string strWhere, string sortFld, out int recordCount)
         {
-            DataTable reader = null;
-            reader = dal.GetAllPathDataSet(page, pageSize,
+            return dal.GetAllPathDataSet(page, pageSize,
                 fieds, tableName, strWhere, sortFld, out recordCount);
-            return reader;
         }
 
         /// <summary>
@@ -1040,7 +1031,6 @@ namespace BLL
         /// <param name="username">用户登录名</param>
         public void DelAllTrach(string username)
         {
-            AllPath dal = new AllPath();
             User userDal = new User();
             DataSet ds = dal.GetTrash(username);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -1136,9 +1126,7 @@ namespace BLL
         /// <returns></returns>
         public bool Share(string username, string[] split, Hashtable targets, bool overshare)
         {
-            bool result = false;
-            result= dal.Share(username, split, targets, overshare);
-            return result;
+            return dal.Share(username, split, targets, overshare);
         }
 
         /// <summary>
@@ -1151,9 +1139,7 @@ namespace BLL
         /// <returns></returns>
         public bool ClearShare(string username, string[] split, Hashtable targets, bool overshare)
         {
-            bool result = false;
-            result = dal.ClearShare(username, split, targets, overshare);
-            return result;
+            return dal.ClearShare(username, split, targets, overshare);
         }
         /// <summary>
         /// 取消关联

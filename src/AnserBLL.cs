@@ -104,7 +104,7 @@ namespace BLL
         { 
             // A null or empty filter is replaced by two single quotes, a quoted empty string,
             // before it reaches the data layer.
-            if (string.IsNullOrEmpty(strWhere)) strWhere = string.Format("''");
+            if (string.IsNullOrEmpty(strWhere)) strWhere = "''";
             return dal.UpdateAnswerAudit(isAudit, strWhere);
         }
         #endregion  BasicMethod

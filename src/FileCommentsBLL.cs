@@ -84,7 +84,7 @@ namespace BLL
             // A null or empty filter becomes 1=2, which no row meets, so the count query returns
             // no matching rows instead of counting every comment.
             if (string.IsNullOrEmpty(where))
-                where = string.Format(" 1=2 ");
+                where = " 1=2 ";
 
             return dal.GetFileCommentsCount(where);
         }

@@ -22,7 +22,7 @@ namespace BLL
         {
             if (string.IsNullOrEmpty(strWhere))
             {
-                strWhere = string.Format(" 1=1 ");
+                strWhere = " 1=1 ";
             }
             return dal.GetFriendTeamDataTable(page, pageSize, strWhere, sort, out totalCount);
         }

@@ -37,17 +37,13 @@ namespace BLL
 
         public DataSet GetAllGG(string role,string type)
         {
-            DataSet ds = null;
-            Other dal = new Other();
-            ds = dal.GetGGLevel(role, type);
-            return ds;
+            Other otherDal = new Other();
+            return otherDal.GetGGLevel(role, type);
         }
         public DataTable GetAllGG(int page, int pageSize, out int totalCount)
         {
-            DataTable dt = null;
-            Other dal = new Other();
-            dt = dal.GetGG(page, pageSize, "datetime desc", out totalCount);
-            return dt;
+            Other otherDal = new Other();
+            return otherDal.GetGG(page, pageSize, "datetime desc", out totalCount);
         }
 		#endregion  ExtensionMethod
 	}

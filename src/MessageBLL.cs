@@ -29,12 +29,10 @@ namespace BLL
         /// <returns></returns>
         public bool SendSMS(string[] split, Hashtable ht)
         {
-            bool result = false;
             MessageDAL msgDal = new MessageDAL();
             // The keys in ht are not checked here, so the caller must fill them in before the
             // call.
-            result = msgDal.SendSMS(split, ht);
-            return result;
+            return msgDal.SendSMS(split, ht);
         }
     }
 }

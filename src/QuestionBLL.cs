@@ -87,7 +87,7 @@ namespace BLL
         {
             if (string.IsNullOrEmpty(strWhere))
             {
-                strWhere = string.Format("''");
+                strWhere = "''";
             }
             return dal.UpdateQuestionAudit(isAudit,strWhere);
         }

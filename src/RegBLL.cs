@@ -29,7 +29,7 @@ namespace BLL
         {
             // A null or empty filter becomes 1=1, which is true for every row, so an unfiltered
             // call pages through all users.
-            if (string.IsNullOrEmpty(strWhere)) strWhere = string.Format("1=1");
+            if (string.IsNullOrEmpty(strWhere)) strWhere = "1=1";
             return dal.GetRegDataTable( page,  pageSize,  strWhere,  sort, out totalCount);
         }
         /// <summary>

@@ -27,12 +27,10 @@ namespace BLL
         /// <returns></returns>
         public bool WriteLog(string action, string actionContent, string username)
         {
-            // The result becomes true once the data-layer WriteLog returns; if that call throws,
-            // the exception reaches the caller and nothing is returned.
-            bool result = false;
+            // Returns true once the data-layer WriteLog returns; if that call throws, the
+            // exception reaches the caller and nothing is returned.
             userDal.WriteLog(action, actionContent, username);
-            result = true;
-            return result;
+            return true;
         }
 
         /// <summary>
@@ -54,9 +52,7 @@ namespace BLL
         /// <returns></returns>
         public reg loadUser(string username)
         {
-            reg user = new reg();
-            user = userDal.GetUserInfo(username);
-            return user;
+            return userDal.GetUserInfo(username);
         }
         public int GetUserListCount(string userName)
         {
@@ -72,9 +68,7 @@ namespace BLL
         }
         public DataRow GetUserShow(string userName)
         {
-            DataRow _ds = null;
-            _ds = userDal.GetUserShow(userName);
-            return _ds;
+            return userDal.GetUserShow(userName);
         }
 
         /// <summary>
@@ -103,12 +97,10 @@ namespace BLL
         /// <returns></returns>
         public reg GetUserInfo(string userName)
         {
-            reg user = null;
             // This local User shadows the userDal field, so this call does not go through the
             // shared instance.
             User userDal = new User();
-            user = userDal.GetUserInfo(userName);
-            return user;
+            return userDal.GetUserInfo(userName);
         }
         /// <summary>
         /// 返回指定用户的角色权限
