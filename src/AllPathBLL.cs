@@ -167,8 +167,8 @@ namespace BLL
             //重新修改了资源的共享规则，如果是机构管理员，只能看到没有设置权限的
             string strAccountType = string.Empty;
             string strSqlWhere = " AllPath.Share=1 and AllPath.FileName is not null " + strWhere2;
-            RegDAL reg = new RegDAL();
-            strAccountType = reg.GetNotShareSHRole();//取到有管理权的学校身份
+            RegDAL regDal = new RegDAL();
+            strAccountType = regDal.GetNotShareSHRole();//取到有管理权的学校身份
             if (strAccountType.Length > 0)
             {
                 strSqlWhere += " and ((exists(select r.uusername from Reg r where role in(" + strAccountType + ") and " +
@@ -273,20 +273,19 @@ namespace BLL
             return dt;
         }
 
-        public string ShowFileName(string str, string path, string str3)
+        public string ShowFileName(string fileName, string fileId, string note)
         {
-            str = str.Trim();
-            string str2 = "";
-            string str5 = "";
-            string str6 = "";
-            str5 = str;
+            fileName = fileName.Trim();
+            string afterLink = "";
+            string linkAttributes = "";
+            string link = fileName;
             //取出文件扩展名
-            string str4 = str.ToLower().Substring(str.LastIndexOf(".") + 1,
-               str.Length - (str.LastIndexOf(".") + 1));
-            str5 = string.Format(@"<a{1} href='ResourceDetail.aspx?fileid={2}' class='files'>{4}</a>", str, str6, path, str4, str5);
-            if(str3.Length>12)
-            str3 = str3.Replace(str3.Substring(4, str3.Length - 8), "……");
-            return str5 + str2;
+            string fileExt = fileName.ToLower().Substring(fileName.LastIndexOf(".") + 1,
+               fileName.Length - (fileName.LastIndexOf(".") + 1));
+            link = string.Format(@"<a{1} href='ResourceDetail.aspx?fileid={2}' class='files'>{4}</a>", fileName, linkAttributes, fileId, fileExt, link);
+            if(note.Length>12)
+            note = note.Replace(note.Substring(4, note.Length - 8), "……");
+            return link + afterLink;
         }
 
         /// <summary>
@@ -572,7 +571,7 @@ namespace BLL
             string share4workgroup3 = ",0,";
             string share4workgroup4 = ",0,";
             string share4workgroup5 = ",0,";
-            string userName2 = userName;//原始用户
+            string originalUserName = userName;//原始用户
             //编辑，删除时隐藏
             DataTable dt = dataSource.Clone();
             DataTable dtReg = GetRegDataTable(userName);
@@ -594,7 +593,7 @@ namespace BLL
 
                 if (dt.Columns.Contains("url"))
                 {
-                    dt.Rows[i]["url"] = ShowFileURL(dataSource.Rows[i]["url"].ToString(), userName2);
+                    dt.Rows[i]["url"] = ShowFileURL(dataSource.Rows[i]["url"].ToString(), originalUserName);
                 }
 
                 DataRow dr = dt.Rows[i];
@@ -737,8 +736,8 @@ namespace BLL
         /// </summary>
         public bool GetUserTrash(string name)
         {
-            User dal = new User();
-            return dal.GetUserTrash(name);
+            User userDal = new User();
+            return userDal.GetUserTrash(name);
         }
 
         /// <summary>
@@ -746,8 +745,8 @@ namespace BLL
         /// </summary>
         public long GetUserUseSpace(string username)
         {
-            User dal = new User();
-            return dal.GetUserUseSpace(username);
+            User userDal = new User();
+            return userDal.GetUserUseSpace(username);
         }
 
         /// <summary>
@@ -755,8 +754,8 @@ namespace BLL
         /// </summary>
         public void UpdateSize(reg model)
         {
-            User dal = new User();
-            dal.UpdateSize(model);
+            User userDal = new User();
+            userDal.UpdateSize(model);
         }
 
         /// <summary>
@@ -966,26 +965,25 @@ namespace BLL
         public void DelTrach(string username, string pids)
         {
 
-            string[] spath = pids.Split(',');
-            foreach (string path in spath)
+            string[] pidArray = pids.Split(',');
+            foreach (string pid in pidArray)
             {
                 long fileId;
-                if (!long.TryParse(path, out fileId))
+                if (!long.TryParse(pid, out fileId))
                     continue;
-                DataTable dt = GetAllpathDataTable("id=" + path, username);
+                DataTable dt = GetAllpathDataTable("id=" + pid, username);
                 //取出相对地址
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    string spath3 = "";
-                    spath3 = dt.Rows[0]["postion"].ToString() + dt.Rows[0]["dirname"].ToString() + dt.Rows[0]["filename"].ToString();
+                    string relativePath = dt.Rows[0]["postion"].ToString() + dt.Rows[0]["dirname"].ToString() + dt.Rows[0]["filename"].ToString();
                     User userDal = new User();
                     if (dt.Rows[0]["dirname"].ToString() == "")
                     {
                         userDal.ExeSql(string.Format("delete from AllPath where username='{0}' and Postion+FileName='{1}'"
-                            , SqlText(username), SqlText(spath3)));
+                            , SqlText(username), SqlText(relativePath)));
                         try
                         {
-                            File.Delete(Other.GetPath(username + Tools.FilterStrFileUnzip(spath3).Replace("&nbsp;", "")));
+                            File.Delete(Other.GetPath(username + Tools.FilterStrFileUnzip(relativePath).Replace("&nbsp;", "")));
                         }
                         catch
                         {
@@ -995,10 +993,10 @@ namespace BLL
                     else
                     {
                         userDal.ExeSql(string.Format("delete from AllPath where username='{0}' and ((Postion+DirName='{1}') or (Postion like '{1}/%'))"
-                            , SqlText(username), SqlText(spath3)));
+                            , SqlText(username), SqlText(relativePath)));
                         try
                         {
-                            Directory.Delete(Other.GetPath(username + Tools.FilterStrDirUnzip(spath3)), true);
+                            Directory.Delete(Other.GetPath(username + Tools.FilterStrDirUnzip(relativePath)), true);
                         }
                         catch
                         {

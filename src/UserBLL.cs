@@ -108,8 +108,8 @@ namespace BLL
         /// <param name="username">用户名</param>
         /// <returns></returns>
         public string GetUserRole(string username) {
-            FileOpr userDal = new FileOpr();
-            return userDal.GetUserRole(username);
+            FileOpr fileOpr = new FileOpr();
+            return fileOpr.GetUserRole(username);
         }
 
 
