@@ -1,8 +1,8 @@
 /*
  * Serves user data for logging, ranking, profiles, list settings and role lookups. Most calls go
- * through the User data object held in userDal. The exceptions are GetUserInfo, which builds its
- * own User; GetUserRole, which uses a FileOpr object; and the static GetUserAccountById, which
- * uses User's static lookup and so needs no instance.
+ * through the User data object held in userDal. The exceptions are GetUserRole, which uses a
+ * FileOpr object, and the static GetUserAccountById, which uses User's static lookup and so needs
+ * no instance.
  */
 using System;
 using System.Data;
@@ -97,9 +97,6 @@ namespace BLL
         /// <returns></returns>
         public reg GetUserInfo(string userName)
         {
-            // This local User shadows the userDal field, so this call does not go through the
-            // shared instance.
-            User userDal = new User();
             return userDal.GetUserInfo(userName);
         }
         /// <summary>
